@@ -49,7 +49,10 @@ namespace VersionTools
             }
 
             // end execute
-            cmdBatch.EndExecute(Result);
+            if (cmdBatch.EndExecute(Result).IndexOf(strCmp) >= 0)
+            {
+                bFound = true;
+            }
             Console.WriteLine("execute command succeeded!");
             return bFound;
         }

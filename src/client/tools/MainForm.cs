@@ -372,7 +372,7 @@ namespace VersionTools
 			//1)提示用户操作
 			txtInfo.Text += "正在启动远程服务器上的版本" + item.Text + "，请稍等...\r\n";
 			
-			string strResFilename = "MCD_server" + param1[0] + "_" + param1[1];
+			string strResFilename = "MCD_server" + param1[0] + "_" + param1[1] + ".rar";
 			foreach (ListViewItem row in listView_Server.CheckedItems) 
 			{				
 				bool bSuc = pSSHClientOperator.StartServer(strVersion, m_projectdir, strResFilename);

@@ -102,11 +102,11 @@ namespace VersionTools
                 {
                     if (m_CompileType == CompileType_Debug)
                     {
-                        strParam = strBatfilepath + @"\Admin_buildcd_tools.bat ";
+                        strParam = strBatfilepath + @"\Admin_buildcd_tools.bat";
                     }
                     else if (m_CompileType == CompileType_Release)
                     {
-                        strParam = strBatfilepath + @"\Admin_buildcr_tools.bat ";
+                        strParam = strBatfilepath + @"\Admin_buildcr_tools.bat";
                     }
                     else
                     {
@@ -118,11 +118,11 @@ namespace VersionTools
                 {
                     if (m_CompileType == CompileType_Debug)
                     {
-                        strParam = strBatfilepath + @"\Admin_buildd_tools.bat ";
+                        strParam = strBatfilepath + @"\Admin_buildd_tools.bat";
                     }
                     else if (m_CompileType == CompileType_Release)
                     {
-                        strParam = strBatfilepath + @"\Admin_buildr_tools.bat ";
+                        strParam = strBatfilepath + @"\Admin_buildr_tools.bat";
                     }
                     else
                     {
