@@ -30,8 +30,9 @@ namespace VersionTools.Tests
             }
             m_WorkDir = Path.Combine(Path.GetTempPath(), "vt-" + Guid.NewGuid().ToString("N"));
             m_ProjectDir = Path.Combine(m_WorkDir, "stubs/mcd");
-            Directory.CreateDirectory(Path.Combine(m_WorkDir, "stubs"));
-            Shell("cp -r '" + Path.Combine(strRoot, "stubs/mcd") + "' '" + m_ProjectDir + "'");
+            // 只复制 git 跟踪的文件：运行程序留在 stubs/mcd 里的编译结果和包不带过去
+            Directory.CreateDirectory(m_WorkDir);
+            Shell("cd '" + strRoot + "' && git ls-files stubs/mcd | tar -cT - | tar -xC '" + m_WorkDir + "'");
             Environment.CurrentDirectory = m_WorkDir;
 
             ManualResetEvent evtLoaded = new ManualResetEvent(false);
