@@ -39,11 +39,15 @@ namespace VersionTools.Tests
             {
                 h.Click("button_Distribute");
                 Assert.Equal("请先选择要发布的服务器", h.Answer());
-                FormHarness.Shell(h.m_ProjectDir + "/bat/Admin_buildr_tools.bat && " + h.m_ProjectDir + "/Tools/Release_Tools/tools_package.bat 3.0.0.374 13128");
+                // 远程解压失败（包已损坏）时报失败
+                File.WriteAllText(h.m_ProjectDir + "/Tools/Release_Tools/" + strVersion + ".rar", "broken");
                 h.Run(() => h.Item("listView_Server", 0).Checked = true);
                 h.Click("button_Distribute");
                 h.WaitUntil(() => h.Get<TextBox>("txtInfo").Text.Contains("上传文件到远程服务器结束!"));
-                Assert.Contains("发布版本到服务器127.0.0.1成功!", h.Info);
+                Assert.Contains("发布版本到服务器127.0.0.1失败!", h.Info);
+                FormHarness.Shell(h.m_ProjectDir + "/bat/Admin_buildr_tools.bat && " + h.m_ProjectDir + "/Tools/Release_Tools/tools_package.bat 3.0.0.374 13128");
+                h.Click("button_Distribute");
+                h.WaitUntil(() => h.Get<TextBox>("txtInfo").Text.Contains("发布版本到服务器127.0.0.1成功!"));
                 Assert.True(File.Exists(strVersionDir + "/bin/Release/MCDServer.exe"));
             }
         }
@@ -97,7 +101,7 @@ namespace VersionTools.Tests
             {
                 h.Click("btbStartServer");
                 Assert.Equal("请先选择要启动的服务器", h.Answer());
-                h.Run(() => h.Item("listView_Server", 0).Checked = true);
+                h.Run(() => h.Item("listView_Server", 0).Checked = h.Item("listView_Server", 1).Checked = true);
                 h.Click("btbStartServer");
                 Assert.Equal("请先选择要启动的的版本", h.Answer());
                 ListVersions(h);
@@ -106,7 +110,7 @@ namespace VersionTools.Tests
                 h.Click("btbStartServer");
                 h.WaitUntil(() => h.Get<TextBox>("txtInfo").Text.Contains("启动远程服务器完毕!"));
                 Assert.Contains("启动远程服务器版本3.0.0.374_13128成功!", h.Info);
-                h.WaitUntil(() => h.Status(0) == "运行中");
+                h.WaitUntil(() => h.Status(0) == "运行中" && h.Status(1) == "运行中");
                 h.Click("btbStartServer");
                 Assert.Equal("请先关闭服务器再启动", h.Answer());
             }

@@ -84,7 +84,7 @@ namespace VersionTools
         {
             Console.WriteLine("downloading file: '" + remoteFileName + "' please wait...");
             sftp.ChangePermissions(remoteFileName, 755);
-            using (var fs = File.OpenWrite(localFileName))
+            using (var fs = File.Create(localFileName))
             {
                 sftp.DownloadFile(remoteFileName, fs, (byteCount) =>
                 {
@@ -235,8 +235,7 @@ namespace VersionTools
                 // execute command
                 string Command = string.Format("/usr/bin/decompress.bat {0} {1}",
                     QuoteArg(upload_fileName), QuoteArg(Path.GetFileNameWithoutExtension(upload_fileName)));
-                SendCommand(SSHClient, Command, "exit /B 0");
-                return true;
+                return SendCommand(SSHClient, Command, "exit /B 0");
             }
             catch (Exception err)
             {

@@ -375,7 +375,7 @@ namespace VersionTools
 			string strResFilename = "MCD_server" + param1[0] + "_" + param1[1] + ".rar";
 			foreach (ListViewItem row in listView_Server.CheckedItems) 
 			{				
-				bool bSuc = pSSHClientOperator.StartServer(strVersion, m_projectdir, strResFilename);
+				bool bSuc = pSSHClientOperator.StartServer((string)row.Tag, m_projectdir, strResFilename);
 				if(bSuc)
 				{
 					txtInfo.Text += "启动远程服务器版本" + strVer + "成功!\r\n";

@@ -5,4 +5,4 @@
 cd "$(dirname "$0")" && [ -d ../../bin ] || { echo "nothing built" >&2; exit 1; }
 strName="MCD_server$1_$2.rar"
 shift 2
-tar -cf "$strName" -C ../.. bin -C "$PWD" "$@"
+tar -cf "$strName" -C ../.. bin ${1:+-C "$PWD"} "$@"
