@@ -99,19 +99,19 @@ namespace VersionTools.Tests
             Directory.CreateDirectory(strVersionDir);
             using (FormHarness h = new FormHarness())
             {
-                h.Click("btbStartServer");
+                h.Click("btnStartServer");
                 Assert.Equal("请先选择要启动的服务器", h.Answer());
                 h.Run(() => h.Item("listView_Server", 0).Checked = h.Item("listView_Server", 1).Checked = true);
-                h.Click("btbStartServer");
+                h.Click("btnStartServer");
                 Assert.Equal("请先选择要启动的的版本", h.Answer());
                 ListVersions(h);
                 h.Run(() => h.Item("listView_version", 0).Selected = true);
                 h.WaitUntil(() => h.Status(0) == "已关闭");
-                h.Click("btbStartServer");
+                h.Click("btnStartServer");
                 h.WaitUntil(() => h.Get<TextBox>("txtInfo").Text.Contains("启动远程服务器完毕!"));
                 Assert.Contains("启动远程服务器版本3.0.0.374_13128成功!", h.Info);
                 h.WaitUntil(() => h.Status(0) == "运行中" && h.Status(1) == "运行中");
-                h.Click("btbStartServer");
+                h.Click("btnStartServer");
                 Assert.Equal("请先关闭服务器再启动", h.Answer());
             }
         }

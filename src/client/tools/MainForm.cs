@@ -109,17 +109,17 @@ namespace VersionTools
 		{
 			if(comboBox_OperatorType.SelectedIndex == 0)
 			{
-				CompileMgr.m_OpratorType = CompileMgr.OpratorType_Build; 
+				CompileMgr.m_OperatorType = CompileMgr.OperatorType_Build; 
 				btnCompilePrj.Text = "Build";
 			}
 			else if(comboBox_OperatorType.SelectedIndex == 1)
 			{
-				CompileMgr.m_OpratorType = CompileMgr.OpratorType_Clean;
+				CompileMgr.m_OperatorType = CompileMgr.OperatorType_Clean;
 				btnCompilePrj.Text = "Clean";
 			}	
 			else 
 			{
-				CompileMgr.m_OpratorType = "";
+				CompileMgr.m_OperatorType = "";
 			}
 		}
 
@@ -137,7 +137,7 @@ namespace VersionTools
 				},
 				
 				new ColumnHeader{
-					Name = "Statux",
+					Name = "Status",
 					Text = "状态",					
 					Width = 200
 				}				
@@ -213,8 +213,8 @@ namespace VersionTools
 					foreach (CListData data in m_arrList) 
 					{
 						string strOne = (string)data.item.Tag;
-						int nStatux = pSSHClientQuery.QueryServer(strOne);
-						Invoke(new UiProcessFunction(UpdateServerStatus), nStatux, data.item);
+						int nStatus = pSSHClientQuery.QueryServer(strOne);
+						Invoke(new UiProcessFunction(UpdateServerStatus), nStatus, data.item);
 					}	
 					
 					Thread.Sleep(1000);					
@@ -229,13 +229,13 @@ namespace VersionTools
 		
 		public void UpdateServerStatus(object param, object param2)
 		{
-			int nStatux = (int)param;
+			int nStatus = (int)param;
 			ListViewItem item = (ListViewItem)param2;
-			if(nStatux == 0)
+			if(nStatus == 0)
 			{				
 				item.SubItems[1].Text = "已关闭";
 			}
-			else if(nStatux == 1)
+			else if(nStatus == 1)
 			{
 				item.SubItems[1].Text = "运行中";				
 			}
@@ -305,8 +305,8 @@ namespace VersionTools
 				MessageBox.Show("缺少svn_conf.ini文件", "错误：", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
 			}
-			m_ConfigForm.FileParh = iniFilePath;
-			m_ConfigForm.DisPlayConfigFile();
+			m_ConfigForm.FilePath = iniFilePath;
+			m_ConfigForm.DisplayConfigFile();
 			m_ConfigForm.ShowDialog();
 			if(m_ConfigForm.Changed)
 			{
@@ -342,7 +342,7 @@ namespace VersionTools
 		}
 		
 		//启动服务器
-		private void btbStartServer_Click(object sender, EventArgs e)
+		private void btnStartServer_Click(object sender, EventArgs e)
 		{			
 			if(listView_Server.CheckedItems.Count <= 0)
 			{
@@ -563,7 +563,7 @@ namespace VersionTools
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.btnFastShutdown = new System.Windows.Forms.Button();
 			this.btnPackage = new System.Windows.Forms.Button();
-			this.btbStartServer = new System.Windows.Forms.Button();
+			this.btnStartServer = new System.Windows.Forms.Button();
 			this.btn_shutdown_server = new System.Windows.Forms.Button();
 			this.button1 = new System.Windows.Forms.Button();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
@@ -676,7 +676,7 @@ namespace VersionTools
 			this.groupBox1.Controls.Add(this.btnB);
 			this.groupBox1.Controls.Add(this.btnFastShutdown);
 			this.groupBox1.Controls.Add(this.btnPackage);
-			this.groupBox1.Controls.Add(this.btbStartServer);
+			this.groupBox1.Controls.Add(this.btnStartServer);
 			this.groupBox1.Controls.Add(this.btn_shutdown_server);
 			this.groupBox1.Controls.Add(this.label2);
 			this.groupBox1.Controls.Add(this.button1);
@@ -717,16 +717,16 @@ namespace VersionTools
 			this.btnPackage.UseVisualStyleBackColor = true;
 			this.btnPackage.Click += new System.EventHandler(this.btnPackage_Click);
 			// 
-			// btbStartServer
+			// btnStartServer
 			// 
-			this.btbStartServer.Cursor = System.Windows.Forms.Cursors.Hand;
-			this.btbStartServer.Location = new System.Drawing.Point(17, 398);
-			this.btbStartServer.Name = "btbStartServer";
-			this.btbStartServer.Size = new System.Drawing.Size(229, 24);
-			this.btbStartServer.TabIndex = 35;
-			this.btbStartServer.Text = "启动服务器";
-			this.btbStartServer.UseVisualStyleBackColor = true;
-			this.btbStartServer.Click += new System.EventHandler(this.btbStartServer_Click);
+			this.btnStartServer.Cursor = System.Windows.Forms.Cursors.Hand;
+			this.btnStartServer.Location = new System.Drawing.Point(17, 398);
+			this.btnStartServer.Name = "btnStartServer";
+			this.btnStartServer.Size = new System.Drawing.Size(229, 24);
+			this.btnStartServer.TabIndex = 35;
+			this.btnStartServer.Text = "启动服务器";
+			this.btnStartServer.UseVisualStyleBackColor = true;
+			this.btnStartServer.Click += new System.EventHandler(this.btnStartServer_Click);
 			// 
 			// btn_shutdown_server
 			// 
@@ -894,7 +894,7 @@ namespace VersionTools
 		private System.Windows.Forms.Button button1;
 		private System.Windows.Forms.GroupBox groupBox2;
 		private System.Windows.Forms.Button btn_shutdown_server;
-		private System.Windows.Forms.Button btbStartServer;
+		private System.Windows.Forms.Button btnStartServer;
 		private System.Windows.Forms.Button btnPackage;
 		private System.Windows.Forms.GroupBox groupBox3;
 		private System.Windows.Forms.TextBox txtInfo;

@@ -25,15 +25,15 @@ namespace VersionTools
         }
 
         public static string m_CompileType = null;
-        public static string m_OpratorType = null;
+        public static string m_OperatorType = null;
 
         public static string CompileType_Debug = "Win32D";
         public static string CompileType_Release = "Win32R";
         public static string CompileType_Debug64 = "Win64D";
         public static string CompileType_Release64 = "Win64R";
 
-        public static string OpratorType_Build = "build";
-        public static string OpratorType_Clean = "clean";
+        public static string OperatorType_Build = "build";
+        public static string OperatorType_Clean = "clean";
         public static string OpenMonitor = "/OpenMonitor";
 
         public void SetMainForm(MainForm pMainform)
@@ -98,7 +98,7 @@ namespace VersionTools
                     return;
                 }
 
-                if (m_OpratorType == OpratorType_Clean)
+                if (m_OperatorType == OperatorType_Clean)
                 {
                     if (m_CompileType == CompileType_Debug)
                     {

@@ -8,16 +8,16 @@ namespace VersionTools
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.RichTextBox richTextBox_ConfigFile;
 
-        private string m_StrFileParh = "";
-        public string FileParh
+        private string m_StrFilePath = "";
+        public string FilePath
         {
             get
             {
-                return m_StrFileParh;
+                return m_StrFilePath;
             }
             set
             {
-                m_StrFileParh = value;
+                m_StrFilePath = value;
             }      
         }
 
@@ -32,41 +32,41 @@ namespace VersionTools
         {
             this.InitializeComponent();
 
-            m_StrFileParh = "";
+            m_StrFilePath = "";
             this.Text = "";
         }
 
-        public ConfigForm(string strFileParh)
+        public ConfigForm(string strFilePath)
         {
             this.InitializeComponent();
 
-            m_StrFileParh = strFileParh;
-            this.Text = m_StrFileParh.Substring(m_StrFileParh.LastIndexOf("\\") + 1);
+            m_StrFilePath = strFilePath;
+            this.Text = m_StrFilePath.Substring(m_StrFilePath.LastIndexOf("\\") + 1);
         }
 
 
         //重载一个显示配置文件的函数
-        public void DisPlayConfigFile(string strSkinFileParh)
+        public void DisplayConfigFile(string strFilePath)
         {
-            m_StrFileParh = strSkinFileParh;
+            m_StrFilePath = strFilePath;
 
-            if (System.IO.File.Exists(m_StrFileParh))
+            if (System.IO.File.Exists(m_StrFilePath))
             {
-                this.richTextBox_ConfigFile.LoadFile(m_StrFileParh, RichTextBoxStreamType.PlainText);
+                this.richTextBox_ConfigFile.LoadFile(m_StrFilePath, RichTextBoxStreamType.PlainText);
                 this.richTextBox_ConfigFile.Modified = false;
-                this.Text = m_StrFileParh.Substring(m_StrFileParh.LastIndexOf("\\") + 1);
+                this.Text = m_StrFilePath.Substring(m_StrFilePath.LastIndexOf("\\") + 1);
             }
         }
 
 
-        public void DisPlayConfigFile()
+        public void DisplayConfigFile()
         {
             
-            if (System.IO.File.Exists(m_StrFileParh))
+            if (System.IO.File.Exists(m_StrFilePath))
             {
-                this.richTextBox_ConfigFile.LoadFile(m_StrFileParh, RichTextBoxStreamType.PlainText);
+                this.richTextBox_ConfigFile.LoadFile(m_StrFilePath, RichTextBoxStreamType.PlainText);
                 this.richTextBox_ConfigFile.Modified = false;
-                this.Text = m_StrFileParh.Substring(m_StrFileParh.LastIndexOf("\\") + 1);
+                this.Text = m_StrFilePath.Substring(m_StrFilePath.LastIndexOf("\\") + 1);
             }
         }
 
@@ -78,7 +78,7 @@ namespace VersionTools
 
                 if (dlg == DialogResult.Yes)
                 {
-                    this.richTextBox_ConfigFile.SaveFile(m_StrFileParh, RichTextBoxStreamType.PlainText);
+                    this.richTextBox_ConfigFile.SaveFile(m_StrFilePath, RichTextBoxStreamType.PlainText);
                     bChanged = true;
                 }
             }
