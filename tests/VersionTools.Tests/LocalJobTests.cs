@@ -50,7 +50,7 @@ namespace VersionTools.Tests
         {
             using (FormHarness h = new FormHarness())
             {
-                h.Click("button1");
+                h.Click("button_ConfigFile");
                 Form config = h.OpenForm("ConfigForm");
                 h.Post(() =>
                 {
@@ -97,7 +97,7 @@ namespace VersionTools.Tests
                 h.Click("btnCompilePrj");
                 Assert.Equal("请选择操作类型", h.Answer());
                 File.Delete(Path.Combine(h.m_ProjectDir, "Tools/Release_Tools/svn_conf.ini"));
-                h.Click("button1");
+                h.Click("button_ConfigFile");
                 Assert.Equal("缺少svn_conf.ini文件", h.Answer());
             }
         }

@@ -298,7 +298,7 @@ namespace VersionTools
 		}
 		
 		//配置文件
-		private void button1_Click(object sender, EventArgs e)
+		private void button_ConfigFile_Click(object sender, EventArgs e)
 		{
 			if(!File.Exists(iniFilePath))
 			{
@@ -495,16 +495,16 @@ namespace VersionTools
 		{
 			txtInfo.Text += "正在方案A打包工程文件，请稍等...\r\n";
             string errorstr = strPackageWorkDir + "\\tools_package_a.bat";
-			Process pMonitor = new Process();
+			Process pPackage = new Process();
 			try
 			{				
-                pMonitor.StartInfo.FileName = strPackageWorkDir + "\\tools_package_a.bat";
-                pMonitor.StartInfo.CreateNoWindow = false;
-                pMonitor.StartInfo.UseShellExecute = true;
-                pMonitor.StartInfo.WorkingDirectory = strPackageWorkDir;
-                pMonitor.StartInfo.Arguments = PROJECT_VERSION + " " + SVN_NUMBER;
-                pMonitor.Start();				
-				pMonitor.WaitForExit();			
+                pPackage.StartInfo.FileName = strPackageWorkDir + "\\tools_package_a.bat";
+                pPackage.StartInfo.CreateNoWindow = false;
+                pPackage.StartInfo.UseShellExecute = true;
+                pPackage.StartInfo.WorkingDirectory = strPackageWorkDir;
+                pPackage.StartInfo.Arguments = PROJECT_VERSION + " " + SVN_NUMBER;
+                pPackage.Start();				
+				pPackage.WaitForExit();			
 			}
 			catch(Exception err)
 			{
@@ -518,16 +518,16 @@ namespace VersionTools
 		private void btnB_Click(object sender, EventArgs e)
 		{
 			txtInfo.Text += "正在方案B打包工程文件，请稍等...\r\n";
-			Process pMonitor = new Process();
+			Process pPackage = new Process();
 			try
 			{
-				pMonitor.StartInfo.FileName = strPackageWorkDir + "\\tools_package_b.bat";
-				pMonitor.StartInfo.CreateNoWindow =false;
-				pMonitor.StartInfo.UseShellExecute = true;
-				pMonitor.StartInfo.WorkingDirectory = strPackageWorkDir;
-				pMonitor.StartInfo.Arguments = PROJECT_VERSION + " " + SVN_NUMBER;
-				pMonitor.Start();
-				pMonitor.WaitForExit();
+				pPackage.StartInfo.FileName = strPackageWorkDir + "\\tools_package_b.bat";
+				pPackage.StartInfo.CreateNoWindow =false;
+				pPackage.StartInfo.UseShellExecute = true;
+				pPackage.StartInfo.WorkingDirectory = strPackageWorkDir;
+				pPackage.StartInfo.Arguments = PROJECT_VERSION + " " + SVN_NUMBER;
+				pPackage.Start();
+				pPackage.WaitForExit();
 			}
 			catch(Exception err)
 			{
@@ -565,7 +565,7 @@ namespace VersionTools
 			this.btnPackage = new System.Windows.Forms.Button();
 			this.btnStartServer = new System.Windows.Forms.Button();
 			this.btn_shutdown_server = new System.Windows.Forms.Button();
-			this.button1 = new System.Windows.Forms.Button();
+			this.button_ConfigFile = new System.Windows.Forms.Button();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
 			this.listView_Server = new System.Windows.Forms.ListView();
 			this.groupBox3 = new System.Windows.Forms.GroupBox();
@@ -679,7 +679,7 @@ namespace VersionTools
 			this.groupBox1.Controls.Add(this.btnStartServer);
 			this.groupBox1.Controls.Add(this.btn_shutdown_server);
 			this.groupBox1.Controls.Add(this.label2);
-			this.groupBox1.Controls.Add(this.button1);
+			this.groupBox1.Controls.Add(this.button_ConfigFile);
 			this.groupBox1.Controls.Add(this.comboBox_Config);
 			this.groupBox1.Controls.Add(this.btnCompilePrj);
 			this.groupBox1.Controls.Add(this.comboBox_OperatorType);
@@ -739,16 +739,16 @@ namespace VersionTools
 			this.btn_shutdown_server.UseVisualStyleBackColor = true;
 			this.btn_shutdown_server.Click += new System.EventHandler(this.btn_shutdown_server_Click);
 			// 
-			// button1
+			// button_ConfigFile
 			// 
-			this.button1.Cursor = System.Windows.Forms.Cursors.Hand;
-			this.button1.Location = new System.Drawing.Point(17, 219);
-			this.button1.Name = "button1";
-			this.button1.Size = new System.Drawing.Size(229, 28);
-			this.button1.TabIndex = 24;
-			this.button1.Text = "配置文件";
-			this.button1.UseVisualStyleBackColor = true;
-			this.button1.Click += new System.EventHandler(this.button1_Click);
+			this.button_ConfigFile.Cursor = System.Windows.Forms.Cursors.Hand;
+			this.button_ConfigFile.Location = new System.Drawing.Point(17, 219);
+			this.button_ConfigFile.Name = "button_ConfigFile";
+			this.button_ConfigFile.Size = new System.Drawing.Size(229, 28);
+			this.button_ConfigFile.TabIndex = 24;
+			this.button_ConfigFile.Text = "配置文件";
+			this.button_ConfigFile.UseVisualStyleBackColor = true;
+			this.button_ConfigFile.Click += new System.EventHandler(this.button_ConfigFile_Click);
 			// 
 			// groupBox2
 			// 
@@ -891,7 +891,7 @@ namespace VersionTools
 		private System.Windows.Forms.ComboBox comboBox_OperatorType;
 		private System.Windows.Forms.Label label3;
 		private System.Windows.Forms.GroupBox groupBox1;
-		private System.Windows.Forms.Button button1;
+		private System.Windows.Forms.Button button_ConfigFile;
 		private System.Windows.Forms.GroupBox groupBox2;
 		private System.Windows.Forms.Button btn_shutdown_server;
 		private System.Windows.Forms.Button btnStartServer;

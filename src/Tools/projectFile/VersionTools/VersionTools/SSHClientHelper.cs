@@ -208,7 +208,7 @@ namespace VersionTools
         /// </summary>
         /// <param name="strConn">连接字符</param>
         /// <returns></returns>
-        public bool UploadFile(string strConn, string m_localworkdir, string upload_fileName)
+        public bool UploadFile(string strConn, string localWorkDir, string upload_fileName)
         {
             SftpClient SFTPClient = null;
             SshClient SSHClient = null;
@@ -226,7 +226,7 @@ namespace VersionTools
                 SFTPClient.Connect();
 
                 // upload file
-                string localTempDir = m_localworkdir + "\\Tools\\Release_Tools\\";
+                string localTempDir = localWorkDir + "\\Tools\\Release_Tools\\";
                 string src_fileName = localTempDir + upload_fileName;
                 string dst_fileName = m_remote_workdir + upload_fileName;
 
@@ -262,7 +262,7 @@ namespace VersionTools
         /// </summary>
         /// <param name="strConn">连接字符</param>
         /// <returns></returns>
-        public bool StartServer(string strConn, string m_localworkdir, string upload_fileName)
+        public bool StartServer(string strConn, string localWorkDir, string upload_fileName)
         {
             SshClient SSHClient = null;
             try
