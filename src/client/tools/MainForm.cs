@@ -166,7 +166,7 @@ namespace VersionTools
 					string[] param = strHost.Split(':');
 					ListViewItem item = new ListViewItem();
 					item.Tag = strHost;
-					item.Text = param[0].ToString();
+					item.Text = param[0];
 					listView_Server.Items.Add(item);
 					item.SubItems.Add("未知");
 					
@@ -417,7 +417,7 @@ namespace VersionTools
 			if(strOldItem != strTag)
 			{
 				listView_version.Items.Clear();
-				strOldItem = (string)item.Tag;
+				strOldItem = strTag;
 				
 				IEnumerable<Renci.SshNet.Sftp.SftpFile> sftpFiles = pSSHClientOperator.ListFiles(strTag);
 				if(sftpFiles == null)

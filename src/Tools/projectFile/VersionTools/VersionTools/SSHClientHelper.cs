@@ -88,8 +88,7 @@ namespace VersionTools
             {
                 sftp.DownloadFile(remoteFileName, fs, (byteCount) =>
                 {
-                    ulong temp = byteCount;
-                    Console.WriteLine("have download {0} bytes", temp);
+                    Console.WriteLine("have download {0} bytes", byteCount);
                 });
             }
             Console.WriteLine("dowload file succeeded!");
@@ -109,7 +108,7 @@ namespace VersionTools
                 SSHClient = new SshClient(strsConn[0], int.Parse(strsConn[1]), strsConn[2], strsConn[3]);
                 SSHClient.Connect();
 
-                string Command = string.Format("/usr/bin/queryserver.bat");
+                string Command = "/usr/bin/queryserver.bat";
 
                 bool bResult = SendCommand(SSHClient, Command, "exit /B 0");
                 return (bResult ? 0 : 1);
@@ -143,7 +142,7 @@ namespace VersionTools
                 SSHClient = new SshClient(strsConn[0], int.Parse(strsConn[1]), strsConn[2], strsConn[3]);
                 SSHClient.Connect();
 
-                string Command = string.Format("/usr/bin/shutdown.bat");
+                string Command = "/usr/bin/shutdown.bat";
 
                 if (!SendCommand(SSHClient, Command, "exit /B 128"))
                 {
@@ -180,7 +179,7 @@ namespace VersionTools
                 SSHClient = new SshClient(strsConn[0], int.Parse(strsConn[1]), strsConn[2], strsConn[3]);
                 SSHClient.Connect();
 
-                string Command = string.Format("/usr/bin/shutdown2.bat");
+                string Command = "/usr/bin/shutdown2.bat";
 
                 if (!SendCommand(SSHClient, Command, "exit /B 0"))
                 {
